@@ -1,0 +1,33 @@
+using Prime31;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class Btn_moregames : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, IPointerUpHandler
+{
+    public void more()
+    {
+        Sounds.Instance.playSound(0);
+        Dictionary<string, string> dictionary = new Dictionary<string, string>();
+        dictionary.Add("Button", "More Games");
+        FlurryAnalytics.logEvent("Button pressed", dictionary, false);
+        Application.OpenURL("market://search?q=pub:UAB Seltenix");
+    }
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        if (GetComponent<Button>().interactable)
+        {
+            transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+        }
+    }
+
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        if (GetComponent<Button>().interactable)
+        {
+            transform.localScale = new Vector3(0.55f, 0.55f, 0.55f);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace FyberPlugin
+{
+	public enum UserConnection
+	{
+		wifi,
+		three_g
+	}
+}

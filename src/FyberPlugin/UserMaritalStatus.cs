@@ -1,0 +1,11 @@
+namespace FyberPlugin
+{
+	public enum UserMaritalStatus
+	{
+		single,
+		relationship,
+		married,
+		divorced,
+		engaged
+	}
+}

@@ -1,0 +1,10 @@
+namespace FyberPlugin
+{
+	public enum UserSexualOrientation
+	{
+		straight,
+		bisexual,
+		gay,
+		unknown
+	}
+}

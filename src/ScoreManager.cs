@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ScoreManager : MonoBehaviour {
+
+    public static int score = 0;
+    
+    public void updateScore()
+    {
+        print(score);
+    }
+}
