@@ -32,6 +32,9 @@ namespace UnityEngine
         public static bool mouseHeld;
         public static Vector3 mousePosition;
 
+        /// <summary>The objects of the scene that are active in the hierarchy.</summary>
+        public static GameObject[] Active() => objects.Where(g => g.activeInHierarchy).ToArray();
+
         public static void Log(string line)
         {
             Lines.Add(line);
