@@ -75,7 +75,7 @@ public class Scene
 
         refs.alien = Obj("alien", null, 0, 0, typeof(SpriteRenderer), typeof(Collider2D), typeof(AlienSlide));
         refs.alien.tag = "Alien";
-        refs.alien.GetComponent<Collider2D>().size = new Vector2(0.8f, 0.6f);
+        refs.alien.GetComponent<Collider2D>().size = new Vector2(0.8f, 0.5f);
         refs.alien.GetComponent<SpriteRenderer>().sprite = new Sprite("alien");
         Engine.Prefab(refs.alien);
         HeroPrefabs prefabs = Obj("HeroPrefabs", null, 0, 0, typeof(HeroPrefabs)).GetComponent<HeroPrefabs>();
@@ -145,6 +145,7 @@ public class Scene
         (close.endX, close.slideSpeed) = (-150, 300);
         close.gameObject.AddComponent<Btn_backtomenugameover>();
         close.GetComponent<Button>().interactable = false;
+        Button<Btn_backtomenu>("home", refs.GameOver, 150, 350);
 
         refs.Statistics = Panel("Statistics", false, typeof(SetupStats));
         SetupStats stats = refs.Statistics.GetComponent<SetupStats>();
