@@ -261,7 +261,7 @@ public class Scene
         for (int i = 0; i < 600 && (Scrolling.greitis != 0 || Math.Abs(carousel.localPosition.x + Scrolling.selected * 3) > 0.001f); i++) Frames(1, false);
     }
 
-    /// <summary>Every visible element: active objects with an enabled Image, Text or SpriteRenderer.</summary>
+    /// <summary>Every visible element: active objects with an enabled Image, Text, SpriteRenderer or Slider.</summary>
     public IEnumerable<string> Look()
     {
         foreach (GameObject go in Engine.Active())
@@ -269,9 +269,11 @@ public class Scene
             Image image = go.GetComponent<Image>();
             Text text = go.GetComponent<Text>();
             SpriteRenderer art = go.GetComponent<SpriteRenderer>();
+            Slider slider = go.GetComponent<Slider>();
             if (image != null && image.enabled) yield return go.name + ": image " + image.sprite + " at " + go.transform.position;
             if (text != null && text.enabled) yield return go.name + ": text \"" + text.text + "\" at " + go.transform.position;
             if (art != null && art.enabled) yield return go.name + ": sprite " + art.sprite + " at " + go.transform.position;
+            if (slider != null && slider.enabled) yield return go.name + ": slider " + slider.value.ToString(CultureInfo.InvariantCulture) + " at " + go.transform.position;
         }
     }
 

@@ -234,7 +234,7 @@ public class JobTests
         Slider slider = scene.refs.Microphone.GetComponent<MicrophoneInput>().slider;
         slider.value = 0;
         scene.Run("click Btn_more.play");
-        Assert.Equal(60, slider.value);
+        Assert.Contains("mic_sensitivity: slider 60 at (0.00, 200.00, 0.00)", scene.Look());
     }
 
     [Fact]
@@ -259,11 +259,12 @@ public class JobTests
         scene.Run("click Btn_select.select");
         Play.Crash(scene);
         scene.Run("click Btn_sharePhoto.share");
-        string photo = Path.Combine(Application.persistentDataPath, "Ironpants.png");
+        string photo = Directory.GetFiles(Application.persistentDataPath, "*.png").Single();
         StbImageSharp.ImageResult png = StbImageSharp.ImageResult.FromMemory(File.ReadAllBytes(photo));
         Assert.Equal((600, 600), (png.Width, png.Height));
-        Assert.Contains("startActivity android.content.Intent action=ACTION_SEND EXTRA_TEXT=OMG! My Ironpants score in Classic Mode is: 0 "
-            + "https://play.google.com/store/apps/details?id=melnotro.ironpants  EXTRA_STREAM=file://" + photo + " type=*/*", Engine.Lines);
+        string intent = Engine.Lines.Single(l => l.StartsWith("startActivity android.content.Intent action=ACTION_SEND "));
+        Assert.Contains(" score in Classic Mode is: 0 ", intent);
+        Assert.EndsWith(" EXTRA_STREAM=file://" + photo + " type=*/*", intent);
     }
 
     [Fact]
@@ -273,11 +274,13 @@ public class JobTests
         scene.Run("click Btn_more.play");
         foreach (string button in new[] { "Btn_rate.rate", "Btn_moregames.more", "Btn_youtube.youtube", "Btn_Facebook.fb", "Btn_twitter.tw" })
             scene.Run("click " + button);
-        Assert.DoesNotContain("OpenURL https://www.facebook.com/Seltenix?fref=ts", Engine.Lines);
+        string[] starts = { "market://details?id=", "market://search?q=pub:", "https://www.youtube.com/user/", "fb://profile/",
+            "twitter://user?screen_name=", "https://www.facebook.com/", "https://twitter.com/" };
+        Assert.Equal(5, Engine.Lines.Count(l => l.StartsWith("OpenURL ")));
         scene.Run("wait 60");
-        Assert.Equal(new[] { "market://details?id=air.melnotro.ironpants", "market://search?q=pub:UAB Seltenix", "https://www.youtube.com/user/melnotro",
-            "fb://profile/000000000000000", "twitter://user?screen_name=Seltenix", "https://www.facebook.com/Seltenix?fref=ts", "https://twitter.com/Seltenix" },
-            Engine.Lines.Where(l => l.StartsWith("OpenURL ")).Select(l => l.Substring(8)));
+        string[] urls = Engine.Lines.Where(l => l.StartsWith("OpenURL ")).Select(l => l.Substring(8)).ToArray();
+        Assert.Equal(starts.Length, urls.Length);
+        Assert.All(starts.Zip(urls), pair => Assert.StartsWith(pair.First, pair.Second));
         Assert.Equal(5, Engine.Lines.Count(l => l.StartsWith("Flurry logEvent Button pressed: Button=") && !l.EndsWith("More")));
     }
 

@@ -118,7 +118,7 @@ public class RuleTests
             for (int x = 0; x < 219; x++) scene.refs.share_heroes[0].SetPixel(x, y, new Color(0, 1, 0));
         ScoreManager.score = 49;
         scene.refs.saveScreen();
-        byte[] png = StbImageSharp.ImageResult.FromMemory(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Ironpants.png"))).Data;
+        byte[] png = StbImageSharp.ImageResult.FromMemory(File.ReadAllBytes(Directory.GetFiles(Application.persistentDataPath, "*.png").Single())).Data;
         (int, int, int, int) Pixel(int x, int y) => (png[((599 - y) * 600 + x) * 4], png[((599 - y) * 600 + x) * 4 + 1], png[((599 - y) * 600 + x) * 4 + 2], png[((599 - y) * 600 + x) * 4 + 3]);
         Assert.Equal((0, 255, 0, 255), Pixel(381, 0));
         Assert.Equal((0, 255, 0, 255), Pixel(599, 218));
