@@ -13,10 +13,7 @@ public class Btn_backtomenumore : MonoBehaviour, IPointerDownHandler, IEventSyst
             PlayerPrefs.SetFloat("micSensitivity", 100);
             PlayerPrefs.Save();
         }
-        else
-        {
-            slider.value = PlayerPrefs.GetFloat("micSensitivity");
-        }
+        slider.value = PlayerPrefs.GetFloat("micSensitivity");
     }
 
     public void backtomenu()

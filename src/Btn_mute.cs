@@ -38,6 +38,7 @@ public class Btn_mute : MonoBehaviour,IPointerDownHandler,IPointerUpHandler {
 			PlayerPrefs.SetInt("mute",0);
 			dict.Add ("Button", "Mute ON");
 		}
+		FlurryAnalytics.logEvent("Button pressed", dict);
 		PlayerPrefs.Save();
 
 		updateMute();

@@ -37,10 +37,10 @@ public class MicrophoneInput : MonoBehaviour {
         test = GameObject.FindGameObjectWithTag("Player").GetComponent<HeroControl>();
         // Records a looping one-second clip at 44100 Hz from the default device, needing an object
         // tagged Player with HeroControl; playback waits until recording has moved past position
-        // 0.
+        // 0, unless recording did not start (no microphone, or no permission).
         GetComponent<AudioSource>().clip = Microphone.Start(null, true, 1, 44100);
         GetComponent<AudioSource>().loop = true;
-        while (Microphone.GetPosition(null) <= 0) { }
+        while (Microphone.IsRecording(null) && Microphone.GetPosition(null) <= 0) { }
         GetComponent<AudioSource>().Play();
     }
 

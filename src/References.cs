@@ -61,6 +61,7 @@ public class References : MonoBehaviour {
         int xShift = 600-219;
         int yShift = 0;
         Texture2D numbers1;
+        if (bigTex != null) Destroy(bigTex);
         bigTex = new Texture2D(600, 600, TextureFormat.ARGB32, false);
         RenderTexture.active = cameraBig.GetComponent<Camera>().targetTexture;
         bigTex.ReadPixels(new Rect(0, 0, 600, 600), 0, 0);

@@ -21,6 +21,7 @@ public class VerticalParalax : MonoBehaviour {
         {
             bckg1.transform.localPosition = new Vector3(bckg1.transform.localPosition.x, Mathf.Clamp(player.transform.position.y * koef1, bckg1Min, bckg1Max) , bckg1.transform.localPosition.z);
             bckg2.transform.localPosition = new Vector3(bckg2.transform.localPosition.x, Mathf.Clamp(player.transform.position.y * koef2, bckg2Min, bckg2Max), bckg2.transform.localPosition.z);
+            bckg3.transform.localPosition = new Vector3(bckg3.transform.localPosition.x, Mathf.Clamp(player.transform.position.y * koef3, bckg3Min, bckg3Max), bckg3.transform.localPosition.z);
         }
         
     }

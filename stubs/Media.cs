@@ -131,7 +131,7 @@ namespace UnityEngine
         public void Play()
         {
             playing = true;
-            Engine.Log("sound " + clip?.name);
+            if (clip != null) Engine.Log("sound " + clip.name);
         }
 
         public void GetOutputData(float[] samples, int channel)
@@ -141,15 +141,22 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Hears the 16-bit PCM WAV file named by Hear from that moment on, silence otherwise.</summary>
+    /// <summary>
+    /// Hears the 16-bit PCM WAV file named by Hear from that moment on, silence otherwise. With no devices
+    /// (none fitted, or recording not permitted), Start records nothing and returns no clip.
+    /// </summary>
     public static class Microphone
     {
+        public static string[] devices = { "microphone" };
         internal static AudioClip clip;
         static float[] heard = new float[0];
         static int rate = 44100;
         static float heardAt;
 
-        public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency) => clip = new AudioClip("microphone");
+        public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency) =>
+            clip = devices.Length == 0 ? null : new AudioClip("microphone");
+
+        public static bool IsRecording(string deviceName) => clip != null;
 
         public static int GetPosition(string deviceName) => clip == null ? 0 : 1;
 

@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -86,7 +88,7 @@ public class JobTests
     }
 
     [Fact]
-    public void VoiceRunWaitsForSoundShowsNothingHappensAfterTenSecondsAndJumpsWhenLoud()
+    public async Task VoiceRunWaitsForSoundShowsNothingHappensAfterTenSecondsAndJumpsWhenLoud()
     {
         Scene scene = Play.Start();
         scene.Run("click btn_selectmode.selectMode");
@@ -96,6 +98,12 @@ public class JobTests
         scene.Run("click QuitVoice.quit_Voice");
         Assert.True(scene.refs.PrePlay.activeSelf);
         Assert.Null(Play.Hero);
+        Microphone.devices = new string[0];
+        await Task.Run(() => scene.Run("click Btn_select.select")).WaitAsync(TimeSpan.FromSeconds(10));
+        scene.Run("wait 605");
+        scene.Run("click QuitVoice.quit_Voice");
+        Assert.True(scene.refs.PrePlay.activeSelf);
+        Microphone.devices = new[] { "microphone" };
         scene.Run("click Btn_select.select");
         scene.Run("mic " + Wav.Write(0.3f));
         scene.Run("wait 1");
