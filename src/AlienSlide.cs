@@ -25,7 +25,6 @@ public class AlienSlide : MonoBehaviour
     public void reposition()
     {
         transform.position = new Vector2(Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0f)).x + 1f, 0f);
-        float num = Random.Range(-3f, 5f);
-        transform.position = new Vector2(transform.position.x, num);
+        transform.position = new Vector2(transform.position.x, Random.Range(-3f, 5f));
     }
 }

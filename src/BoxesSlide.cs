@@ -43,8 +43,7 @@ public class BoxesSlide : MonoBehaviour
         {
             scored = false;
             transform.position = new Vector2(Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0f)).x + 1.5f, 0f);
-            float num = Random.Range(-7f, -2.38f);
-            box_bottom.transform.localPosition = new Vector2(box_bottom.transform.localPosition.x, num);
+            box_bottom.transform.localPosition = new Vector2(box_bottom.transform.localPosition.x, Random.Range(-7f, -2.38f));
             box_top.transform.localPosition = new Vector2(box_top.transform.localPosition.x, box_bottom.transform.localPosition.y + 11f);
         }
     }

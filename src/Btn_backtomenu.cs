@@ -15,11 +15,9 @@ public class Btn_backtomenu : MonoBehaviour
             References.Instance.Boxes.GetComponentInParent<BoxesSlide>().enabled = true;
             References.Instance.Boxes.GetComponentInParent<BoxesSlide>().reposition();
         }
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Alien");
-        GameObject[] array2 = array;
-        foreach (GameObject obj in array2)
+        foreach (GameObject alien in GameObject.FindGameObjectsWithTag("Alien"))
         {
-            Destroy(obj);
+            Destroy(alien);
         }
         References.Instance.GameOver.SetActive(false);
     }

@@ -60,7 +60,6 @@ public class References : MonoBehaviour {
     {
         int xShift = 600-219;
         int yShift = 0;
-        Texture2D numbers1;
         if (bigTex != null) Destroy(bigTex);
         bigTex = new Texture2D(600, 600, TextureFormat.ARGB32, false);
         RenderTexture.active = cameraBig.GetComponent<Camera>().targetTexture;
@@ -78,7 +77,6 @@ public class References : MonoBehaviour {
                 }
             }
         }
-        numbers1 = numbers;
         string score = ScoreManager.score.ToString();
         int startPos = 300 - 56 * score.Length/2;
         for (int i = 0; i < score.Length; i++)
@@ -91,7 +89,7 @@ public class References : MonoBehaviour {
                 {
                     for (int y = numStartPos; y <= numEndPos; y++)
                     {
-                        Color c = numbers1.GetPixel((int)y, (int)x) * numbers1.GetPixel((int)y, (int)x).a;
+                        Color c = numbers.GetPixel((int)y, (int)x) * numbers.GetPixel((int)y, (int)x).a;
                         Color b = bigTex.GetPixel((int)startPos + (y - numStartPos), (int)x + 486-76) * (1 - c.a);
                         bigTex.SetPixel((int)startPos + (y - numStartPos), (int)x + 486-76, b + c);
                     }
@@ -105,7 +103,7 @@ public class References : MonoBehaviour {
                 {
                     for (int y = numStartPos; y <= numEndPos; y++)
                     {
-                        Color c = numbers1.GetPixel((int)y, (int)x) * numbers1.GetPixel((int)y, (int)x).a;
+                        Color c = numbers.GetPixel((int)y, (int)x) * numbers.GetPixel((int)y, (int)x).a;
                         Color b = bigTex.GetPixel((int)startPos + (y - numStartPos), (int)x + 486) * (1 - c.a);
                         bigTex.SetPixel((int)startPos + (y - numStartPos), (int)x + 486, b + c);
                     }
