@@ -28,7 +28,7 @@ public class Btn_select : MonoBehaviour,IPointerDownHandler,IPointerUpHandler {
 		
 
 		GameObject tempRef =
-			(GameObject) Instantiate(HeroPrefabs.Instance.heroPrefabs[PlayerPrefs.GetInt("selectedChar")], new Vector3(-1.3f,0f,0f), Quaternion.identity);
+			Instantiate(HeroPrefabs.Instance.heroPrefabs[PlayerPrefs.GetInt("selectedChar")], new Vector3(-1.3f,0f,0f), Quaternion.identity);
 		tempRef.GetComponent<HeroControl>().enabled=true;
 
 		References.Instance.Tutorial.SetActive(true);

@@ -71,9 +71,9 @@ public class References : MonoBehaviour {
             {
                 if (xShift + y <= 600)
                 {
-                    Color c = share_heroes[hero].GetPixel((int)y, (int)x) * share_heroes[hero].GetPixel((int)y, (int)x).a;
-                    Color b = bigTex.GetPixel((int)y + xShift, (int)x + yShift) * (1 - c.a);
-                    bigTex.SetPixel((int)y + xShift, (int)x + yShift, b + c);
+                    Color c = share_heroes[hero].GetPixel(y, x) * share_heroes[hero].GetPixel(y, x).a;
+                    Color b = bigTex.GetPixel(y + xShift, x + yShift) * (1 - c.a);
+                    bigTex.SetPixel(y + xShift, x + yShift, b + c);
                 }
             }
         }
@@ -89,9 +89,9 @@ public class References : MonoBehaviour {
                 {
                     for (int y = numStartPos; y <= numEndPos; y++)
                     {
-                        Color c = numbers.GetPixel((int)y, (int)x) * numbers.GetPixel((int)y, (int)x).a;
-                        Color b = bigTex.GetPixel((int)startPos + (y - numStartPos), (int)x + 486-76) * (1 - c.a);
-                        bigTex.SetPixel((int)startPos + (y - numStartPos), (int)x + 486-76, b + c);
+                        Color c = numbers.GetPixel(y, x) * numbers.GetPixel(y, x).a;
+                        Color b = bigTex.GetPixel(startPos + (y - numStartPos), x + 486-76) * (1 - c.a);
+                        bigTex.SetPixel(startPos + (y - numStartPos), x + 486-76, b + c);
                     }
                 }
             }
@@ -103,9 +103,9 @@ public class References : MonoBehaviour {
                 {
                     for (int y = numStartPos; y <= numEndPos; y++)
                     {
-                        Color c = numbers.GetPixel((int)y, (int)x) * numbers.GetPixel((int)y, (int)x).a;
-                        Color b = bigTex.GetPixel((int)startPos + (y - numStartPos), (int)x + 486) * (1 - c.a);
-                        bigTex.SetPixel((int)startPos + (y - numStartPos), (int)x + 486, b + c);
+                        Color c = numbers.GetPixel(y, x) * numbers.GetPixel(y, x).a;
+                        Color b = bigTex.GetPixel(startPos + (y - numStartPos), x + 486) * (1 - c.a);
+                        bigTex.SetPixel(startPos + (y - numStartPos), x + 486, b + c);
                     }
                 }
             }

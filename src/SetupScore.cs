@@ -28,7 +28,7 @@ public class SetupScore : MonoBehaviour {
         float startPos = -(score.Length - 1) / 2f * 56 * scale; //left start position
         for (int i = 0; i < score.Length; i++)
         {
-            GameObject newNumber = Instantiate(scoreNumber, new Vector3(startPos, 0, 0), Quaternion.identity) as GameObject;
+            GameObject newNumber = Instantiate(scoreNumber, new Vector3(startPos, 0, 0), Quaternion.identity);
             newNumber.transform.SetParent(transform);
             newNumber.transform.GetComponent<RectTransform>().localScale = new Vector3(scale, scale, scale);
             newNumber.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(startPos, 0, 0);
