@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class AdsManager : MonoBehaviour
 {
-    private HZInterstitialAd.AdDisplayListener listener = new HZInterstitialAd.AdDisplayListener((string adState, string adTag) =>
+    private HZInterstitialAd.AdDisplayListener interstitialListener = new HZInterstitialAd.AdDisplayListener((string adState, string adTag) =>
     {
         if (adState.Equals("show"))
         {
@@ -38,7 +38,7 @@ public class AdsManager : MonoBehaviour
         {
         }
     });
-    private HZIncentivizedAd.AdDisplayListener listener1 = new HZIncentivizedAd.AdDisplayListener((string adState, string adTag) =>
+    private HZIncentivizedAd.AdDisplayListener incentivizedListener = new HZIncentivizedAd.AdDisplayListener((string adState, string adTag) =>
     {
         if (adState.Equals("show"))
         {
@@ -65,7 +65,7 @@ public class AdsManager : MonoBehaviour
         {
         }
     });
-    private HZBannerAd.AdDisplayListener listener2 = new HZBannerAd.AdDisplayListener((string adState, string adTag) =>
+    private HZBannerAd.AdDisplayListener bannerListener = new HZBannerAd.AdDisplayListener((string adState, string adTag) =>
     {
         if (adState == "loaded")
         {
@@ -88,9 +88,9 @@ public class AdsManager : MonoBehaviour
     private void Start()
     {
         PlayGameServices.authenticate();
-        HZInterstitialAd.SetDisplayListener(listener);
-        HZIncentivizedAd.SetDisplayListener(listener1);
-        HZBannerAd.SetDisplayListener(listener2);
+        HZInterstitialAd.SetDisplayListener(interstitialListener);
+        HZIncentivizedAd.SetDisplayListener(incentivizedListener);
+        HZBannerAd.SetDisplayListener(bannerListener);
         HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", 0);
         FlurryAnalytics.setContinueSessionMillis(5000L);
         FlurryAnalytics.startSession("YOUR_FLURRY_API_KEY", false);

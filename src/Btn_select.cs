@@ -27,9 +27,9 @@ public class Btn_select : MonoBehaviour,IPointerDownHandler,IPointerUpHandler {
 
 		
 
-		GameObject tempRef =
+		GameObject hero =
 			Instantiate(HeroPrefabs.Instance.heroPrefabs[PlayerPrefs.GetInt("selectedChar")], new Vector3(-1.3f,0f,0f), Quaternion.identity);
-		tempRef.GetComponent<HeroControl>().enabled=true;
+		hero.GetComponent<HeroControl>().enabled=true;
 
 		References.Instance.Tutorial.SetActive(true);
 		References.Instance.PrePlay.SetActive(false);

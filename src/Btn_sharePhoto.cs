@@ -29,12 +29,12 @@ public class Btn_sharePhoto : MonoBehaviour,IPointerDownHandler,IPointerUpHandle
 
 	IEnumerator shareImage()
 	{
-		string escName = string.Empty;
+		string shareText = string.Empty;
 
-		if(ModeSelect.mode==0)escName = "OMG! My Ironpants score in Classic Mode is: "+ScoreManager.score +" https://play.google.com/store/apps/details?id=melnotro.ironpants ";
-			else if(ModeSelect.mode==1)escName = "OMG! My Ironpants score in Voice Mode is: "+ScoreManager.score +" https://play.google.com/store/apps/details?id=melnotro.ironpants ";
-			else if(ModeSelect.mode==2)escName = "OMG! My Ironpants score in Tapping Mode is: "+ScoreManager.score +" https://play.google.com/store/apps/details?id=melnotro.ironpants ";
-			else if(ModeSelect.mode==3)escName = "OMG! My Ironpants score in Survival Mode is: "+ScoreManager.score +" https://play.google.com/store/apps/details?id=melnotro.ironpants ";
+		if(ModeSelect.mode==0)shareText = "OMG! My Ironpants score in Classic Mode is: "+ScoreManager.score +" https://play.google.com/store/apps/details?id=melnotro.ironpants ";
+			else if(ModeSelect.mode==1)shareText = "OMG! My Ironpants score in Voice Mode is: "+ScoreManager.score +" https://play.google.com/store/apps/details?id=melnotro.ironpants ";
+			else if(ModeSelect.mode==2)shareText = "OMG! My Ironpants score in Tapping Mode is: "+ScoreManager.score +" https://play.google.com/store/apps/details?id=melnotro.ironpants ";
+			else if(ModeSelect.mode==3)shareText = "OMG! My Ironpants score in Survival Mode is: "+ScoreManager.score +" https://play.google.com/store/apps/details?id=melnotro.ironpants ";
 
 
 		yield return new WaitForEndOfFrame();
@@ -45,7 +45,7 @@ public class Btn_sharePhoto : MonoBehaviour,IPointerDownHandler,IPointerUpHandle
 		intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
 		AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
 		AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse","file://" + pathToImage);
-		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), escName);
+		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), shareText);
 		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 		intentObject.Call<AndroidJavaObject>("setType", "*/*");
 		AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");

@@ -79,24 +79,24 @@ public class HeroControl : MonoBehaviour {
 
         // Rerolls until the index differs from the previous run's, so two runs in a row never
         // share a background; the int overload of Random.Range returns 0, 1 or 2.
-        int a;
+        int background;
         do {
-            a = Random.Range(0, 3);
-        } while (a == Btn_select.prevFonas);
+            background = Random.Range(0, 3);
+        } while (background == Btn_select.prevFonas);
 
-        Btn_select.prevFonas = a;
+        Btn_select.prevFonas = background;
 
         foreach (SpriteRenderer s in References.Instance.Fonas.transform.GetChild(0).GetChild(0).GetComponentsInChildren<SpriteRenderer>()){
-            s.sprite = References.Instance.background1[a];
+            s.sprite = References.Instance.background1[background];
         }
         foreach (SpriteRenderer s in References.Instance.Fonas.transform.GetChild(0).GetChild(1).GetComponentsInChildren<SpriteRenderer>()){
-            s.sprite = References.Instance.background2[a];
+            s.sprite = References.Instance.background2[background];
         }
         foreach (SpriteRenderer s in References.Instance.Fonas.transform.GetChild(0).GetChild(2).GetComponentsInChildren<SpriteRenderer>()){
-            s.sprite = References.Instance.background3[a];
+            s.sprite = References.Instance.background3[background];
         }
         foreach (SpriteRenderer s in References.Instance.Fonas.transform.GetChild(1).GetComponentsInChildren<SpriteRenderer>()){
-            s.sprite = References.Instance.ground[a];
+            s.sprite = References.Instance.ground[background];
         }
 
         if (ModeSelect.mode == 0 || ModeSelect.mode == 3) {

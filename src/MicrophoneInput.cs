@@ -34,7 +34,7 @@ public class MicrophoneInput : MonoBehaviour {
             PlayerPrefs.Save();
         }
         sensitivity = PlayerPrefs.GetFloat("micSensitivity");
-        test = GameObject.FindGameObjectWithTag("Player").GetComponent<HeroControl>();
+        heroControl = GameObject.FindGameObjectWithTag("Player").GetComponent<HeroControl>();
         // Records a looping one-second clip at 44100 Hz from the default device, needing an object
         // tagged Player with HeroControl; playback waits until recording has moved past position
         // 0, unless recording did not start (no microphone, or no permission).
@@ -45,7 +45,7 @@ public class MicrophoneInput : MonoBehaviour {
     }
 
     public float loudness;
-    HeroControl test;
+    HeroControl heroControl;
 
     void Update(){
         loudness = GetAveragedVolume() * sensitivity;
@@ -63,7 +63,7 @@ public class MicrophoneInput : MonoBehaviour {
             if(react){
                 react = false;
                 count = true;
-                test.triggerJump();
+                heroControl.triggerJump();
             }
         }
         // After a jump, react stays false for 0.22 s, so jumps fire at most once per 0.22 s.
@@ -79,11 +79,11 @@ public class MicrophoneInput : MonoBehaviour {
 	
     float GetAveragedVolume() {
         float[] data = new float[256];
-        float a = 0;
+        float sum = 0;
         GetComponent<AudioSource>().GetOutputData(data, 0);
         foreach (float s in data) {
-            a += Mathf.Abs(s);
+            sum += Mathf.Abs(s);
         }
-        return a / 256;
+        return sum / data.Length;
     }
 }

@@ -34,7 +34,7 @@ public class References : MonoBehaviour {
     public GameObject cameraSmall;
     public GameObject cameraBig;
     Texture2D bigTex;
-    byte[] bytes1;
+    byte[] bytes;
     public List<Texture2D> share_heroes;
     public Texture2D numbers;
 
@@ -112,7 +112,7 @@ public class References : MonoBehaviour {
             startPos += 56;
         }
         bigTex.Apply();
-        bytes1 = bigTex.EncodeToPNG();
-        System.IO.File.WriteAllBytes(Application.persistentDataPath + "/Ironpants.png", bytes1);
+        bytes = bigTex.EncodeToPNG();
+        System.IO.File.WriteAllBytes(Application.persistentDataPath + "/Ironpants.png", bytes);
     }
 }
