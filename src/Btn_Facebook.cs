@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class Btn_Facebook : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, IPointerUpHandler
+public class Btn_Facebook : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     private bool leftApp;
 

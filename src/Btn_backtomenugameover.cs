@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class Btn_backtomenugameover : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, IPointerUpHandler
+public class Btn_backtomenugameover : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     public void backtomenu()
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class Btn_backtomenumore : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, IPointerUpHandler
+public class Btn_backtomenumore : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     public Slider slider;
     void OnEnable()

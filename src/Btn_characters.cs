@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class Btn_characters : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, IPointerUpHandler
+public class Btn_characters : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     public void characters()
     {

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class Btn_leaderboard : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, IPointerUpHandler
+public class Btn_leaderboard : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     public void leaderboard()
     {
